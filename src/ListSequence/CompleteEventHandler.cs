@@ -1,0 +1,8 @@
+namespace Agilent.SAPhysics.ListSequence
+{
+    /// <summary>
+    /// This is done instead of using EventHandler so that other clients can
+    /// map Interface events to their own event types.
+    /// </summary>
+    public delegate void CompleteEventHandler(object sender, object outputs);
+}
