@@ -148,9 +148,7 @@ namespace Agilent.SAPhysics.IQPairs {
         // ------- CreateHandler
         public static HardbopEventHandler CreateHandler(HardbopEventHandler target) 
         {
-            // Always returns null; HardbopEventHandlerShim.Create is the factory that builds a
-            // working wrapper.
-            return null;
+            return HardbopEventHandlerShim.Create(target);
         }      
 
         // ------- OnHardbopEvent
