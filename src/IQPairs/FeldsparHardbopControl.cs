@@ -217,13 +217,14 @@ namespace Agilent.SAPhysics.IQPairs {
                 try
                 {
                     // Every subscriber runs on the same workingCopy. A throwing subscriber stops
-                    // the remaining ones in the invocation list, but whatever it already changed
-                    // is still copied back below.
+                    // the remaining ones in the invocation list; its exception is traced and
+                    // passed on to the caller, and nothing is copied back below.
                     handler(ref workingCopy, whichEvent);
                 }
                 catch (Exception e)
                 {
                     Trace.WriteLine(string.Format("Got exception: {0}", e.Message));
+                    throw;
                 }
 
                 // Retrieve our output values.

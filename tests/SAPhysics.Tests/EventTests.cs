@@ -82,13 +82,14 @@ namespace SAPhysics.Tests
         }
 
         [Fact]
-        public void AThrowingHandlerIsTracedAndWhatItSetIsKept()
+        public void AThrowingHandlerIsTracedAndPassedOnWithNothingCopiedBack()
         {
             var trace = new StringWriter();
             var listener = new TextWriterTraceListener(trace);
             var control = new FeldsparHardbopControl();
             control.DoneWithHwEvent += (ref FeldsparHardbopControl s, object o) =>
             {
+                s.NewState.MultiCaptureMode = true;
                 s.DoApply = true;
                 throw new InvalidOperationException("register bus timeout");
             };
@@ -96,7 +97,7 @@ namespace SAPhysics.Tests
             Trace.Listeners.Add(listener);
             try
             {
-                control.OnHardbopEvent(Stage.DoneWithHw);
+                Assert.Throws<InvalidOperationException>(() => control.OnHardbopEvent(Stage.DoneWithHw));
             }
             finally
             {
@@ -104,7 +105,8 @@ namespace SAPhysics.Tests
             }
 
             Assert.Contains("Got exception: register bus timeout", trace.ToString());
-            Assert.True(control.DoApply);
+            Assert.False(control.DoApply);
+            Assert.Empty(control.NewStateTable);
         }
     }
 }
