@@ -482,7 +482,7 @@ namespace Agilent.SAPhysics.IQPairs {
                  , FromCap0_ToFastIO = 0x08000000
                  , FromProc_ToCtrl = 0x10000000
                  , FromCap0Cap1_ToHardbop_ToProc1Proc2 = 0x20000000
-                 , FromFeldA_ToExt0 = (int)0x40000000
+                 , FromFeldA_ToExt0 = 0x40000000
                  , FromFeldB_ToExt1 = unchecked((int)0x80000000)
         }
 
